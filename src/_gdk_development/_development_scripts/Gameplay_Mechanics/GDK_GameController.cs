@@ -954,7 +954,7 @@ public class GDK_GameController : MonoBehaviour
     {
         switch (RewardType)
         {
-            case CurrencyTypes.Coins:
+            case CurrencyTypes.Coin:
                 SaveData.Instance.Coins += rewardAmount;
                 break;
         }

@@ -110,12 +110,13 @@ public class GDK_StoreManager : MonoBehaviour
     }
     public void CurrencyItemPurchased(string item_identifier)
     {        
-        switch (CurrencyItems[tempID - 1].CurrencyType)
+        CurrencyItem item = CurrencyItems.First(c => c.Identifier == item_identifier);
+        switch (item.CurrencyType)
         {
-            case CurrencyTypes.Coin: SaveData.Instance.Coins += CurrencyItems[tempID - 1].AmountToGive; break;
+            case CurrencyTypes.Coin: SaveData.Instance.Coins += item.AmountToGive; break;
         }
         GDK_SaveLoad.SaveProgress();
-        NPBinding.UI.ShowAlertDialogWithSingleButton("Item Purchased", CurrencyItems[tempID - 1].DisplayMessage, "Ok", null);
+        NPBinding.UI.ShowAlertDialogWithSingleButton("Item Purchased", item.DisplayMessage, "Ok", null);
         if (GameManager.Instance.IsSFXControllerAvailable()) { GDK_SFXController.Instance.PlaySingleSFX(SoundType.CurrencyItemPurchase); }
         UpdateCoins();
         tempID = 0;

@@ -104,7 +104,7 @@ public class AdsManager
                             string debug = ("Show House Advertisement (Raven) Called ----------> Scene : " + SceneName); Debug.Log(debug);
                         }
                     }
-                    if (SaveData.Instance.RavenAdsCounter++ > 5) { SaveData.Instance.RavenAdsCounter = 1; GDK_SaveLoad.SaveProgress(); }
+                    if (SaveData.Instance.RavenAdsConditionalCounter++ > 5) { SaveData.Instance.RavenAdsConditionalCounter = 1; GDK_SaveLoad.SaveProgress(); }
                 }
                 else if (EasyMonetizer.Instance == null)
                 {
