@@ -112,10 +112,13 @@ save                      the save data";
 
     static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
 
+    // Under a canvas group faded out.
+    static bool Hidden(Transform t) => t != null && (t.GetComponent<CanvasGroup>() is CanvasGroup group && group.alpha == 0f || Hidden(t.parent));
+
     static void Show(string prefix)
     {
         Console.WriteLine($"  scene {SceneManager.GetActiveScene().name}, time scale {Time.timeScale}, coins {SaveData.Instance?.Coins}");
-        foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => Path(t).StartsWith(prefix)))
+        foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => Path(t).StartsWith(prefix) && !Hidden(t.parent)))
         {
             var go = t.gameObject;
             string shown = "";

@@ -128,10 +128,13 @@ namespace UnityEngine
                 }
         }
 
+        static readonly HashSet<Object> destroying = new HashSet<Object>();
+
         internal static void Destroy(Object obj, bool now)
         {
-            if (!obj) return;
+            if (!obj || destroying.Contains(obj)) return;
             if (!now && InFrame) { if (!destroyQueue.Contains(obj)) destroyQueue.Add(obj); return; }
+            destroying.Add(obj);
             if (obj is GameObject go)
             {
                 foreach (var child in go.transform.children.ToList()) Destroy(child.gameObject, true);
@@ -153,6 +156,7 @@ namespace UnityEngine
                 if (!(component is Transform)) component.gameObject.components.Remove(component);
             }
             else obj.destroyed = true;
+            destroying.Remove(obj);
         }
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
