@@ -31,6 +31,7 @@ slide <path> <value>      move a slider
 press <button>            press a button of the open native dialog or share sheet
 hold|release <button>     a virtual input button: Jump, RotateBack, RotateFront
 back                      the Android back key
+device <model>            the device's model (an Amazon one makes an Amazon device)
 pose <path> <x> <y> <z> <pitch>   place a body (pitch: degrees about x)
 hit <path> <path>         a physics contact between two bodies
 enter|exit <path> <path>  a trigger contact begins or ends
@@ -67,6 +68,7 @@ save                      the save data";
             case "press": if (!NPBinding.UI.Press(args[0])) throw new ArgumentException("no open dialog with the button " + args[0]); break;
             case "hold": CrossPlatformInputManager.SetButtonDown(args[0]); break;
             case "release": CrossPlatformInputManager.SetButtonUp(args[0]); break;
+            case "device": SystemInfo.deviceModel = string.Join(" ", args); break;
             case "back": Input.SetKey(KeyCode.Escape, true); EngineLoop.Step(); Input.SetKey(KeyCode.Escape, false); break;
             case "pose":
                 var body = Find(args[0]).transform;

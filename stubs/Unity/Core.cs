@@ -178,7 +178,6 @@ namespace UnityEngine
     // Posts the form over HTTP with HttpClient (which honours the standard http_proxy setting); the answer is there when the object is made.
     public sealed class WWW : IDisposable
     {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
         public string text { get; } = "";
         public string error { get; }
         public bool isDone => true;
@@ -187,6 +186,7 @@ namespace UnityEngine
         {
             try
             {
+                using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
                 var response = client.PostAsync(url, new FormUrlEncodedContent(form.fields)).GetAwaiter().GetResult();
                 text = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
                 if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
