@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using BrireLio.EasyMonetizer;
 using UnityEngine;
@@ -12,9 +15,13 @@ using Xunit;
 public sealed class Play : IDisposable
 {
     public readonly List<string> Log = new List<string>();
+    // The config server's stand-in, reached as the game's HTTP proxy, as the README starts it.
+    public static readonly TcpListener Server = BrireLio.ConfigServer.ConfigServer.Start(0, Path.Combine(AppContext.BaseDirectory, "projects.json"));
+    public static readonly WebProxy ServerProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)Server.LocalEndpoint).Port);
 
     public Play(bool boot = true)
     {
+        HttpClient.DefaultProxy = ServerProxy;
         EngineLoop.Reset();
         foreach (var (type, field) in new[] { (typeof(GameManager), "instance"), (typeof(GDKSettings), "instance"), (typeof(EMSettings), "instance") })
             type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -33,6 +40,12 @@ public sealed class Play : IDisposable
         foreach (var action in actions) Host.Execute(action);
         return this;
     }
+
+    // From the main menu to the first frame of the game, through level and player selection and the loading screen.
+    public Play ToGame() => Do("tap GDK_MainMenu.PlayLevelsMode", "wait 1.5", "tap GDK_LevelSelection.NextButton", "wait 1.5", "tap GDK_PlayerSelection.NextButton", "wait 6");
+
+    public static string Text(string path) => At(path)?.GetComponent<UnityEngine.UI.Text>()?.text;
+    public static bool Shown(string path) => At(path) != null;
 
     public bool Logged(string part) => Log.Exists(line => line.Contains(part));
     public int Count(string part) => Log.FindAll(line => line.Contains(part)).Count;

@@ -45,6 +45,17 @@ namespace AdColony
         public static event Action<InterstitialAd, string, AdsIAPEngagementType> OnIAPOpportunity;
         public static event Action<string, string> OnCustomMessageReceived;
 
+        // The app starts again: no listeners.
+        internal static void Reset()
+        {
+            OnConfigurationCompleted = null;
+            OnRequestInterstitial = null;
+            OnOpened = null;
+            OnExpiring = null;
+            OnIAPOpportunity = null;
+            OnCustomMessageReceived = null;
+        }
+
         public static void Configure(string appId, AppOptions appOptions, params string[] zoneIds)
         {
             var zones = new List<Zone>();

@@ -151,6 +151,13 @@ namespace GoogleMobileAds.Api
         {
         }
 
+        // The app starts again: nothing loaded, no listeners.
+        internal void Reset()
+        {
+            loaded = false;
+            OnAdRewarded = null;
+        }
+
         public void LoadAd(AdRequest request, string adUnitId)
         {
             this.adUnitId = adUnitId;

@@ -72,6 +72,13 @@ namespace UnityEngine.Monetization
 
         public static bool isInitialized { get; private set; }
 
+        // The app starts again: not initialized, nothing ready.
+        internal static void Reset()
+        {
+            isInitialized = false;
+            ready.Clear();
+        }
+
         public static void SetMetaData(MetaData metaData)
         {
         }

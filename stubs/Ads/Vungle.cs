@@ -18,6 +18,16 @@ public static class Vungle
     public static event Action onInitializeEvent;
     public static event Action<string, AdFinishedEventArgs> onAdFinishedEvent;
 
+    // The app starts again: not initialized, no listeners.
+    internal static void Reset()
+    {
+        initialized = false;
+        placements.Clear();
+        loaded.Clear();
+        onInitializeEvent = null;
+        onAdFinishedEvent = null;
+    }
+
     public static void init(string appId, string[] placementIds)
     {
         initialized = false;

@@ -10,6 +10,14 @@ namespace UnityStandardAssets.CrossPlatformInput
         static readonly Dictionary<string, int> downFrame = new Dictionary<string, int>();
         static readonly Dictionary<string, int> upFrame = new Dictionary<string, int>();
 
+        // The app starts again: nothing held.
+        internal static void Reset()
+        {
+            held.Clear();
+            downFrame.Clear();
+            upFrame.Clear();
+        }
+
         // True from the frame after the press while the button is held.
         public static bool GetButton(string name)
         {

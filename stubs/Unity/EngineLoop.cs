@@ -68,7 +68,7 @@ namespace UnityEngine
             try { return build(); } finally { BuildingAsset = false; }
         }
 
-        // Ends everything: every object is destroyed, the clock and the loaded settings start again (a test's fresh start).
+        // Ends everything, as a new start of the app: every object is destroyed; the clock, the loaded settings and the SDKs' state start again (a test's fresh start).
         public static void Reset()
         {
             foreach (var root in objects.Where(o => o.transform.parent == null).ToList()) Destroy(root, true);
@@ -76,6 +76,11 @@ namespace UnityEngine
             Time.Reset();
             Resources.Unload();
             SceneManager.Reset();
+            GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Reset();
+            global::AdColony.Ads.Reset();
+            UnityEngine.Monetization.Monetization.Reset();
+            global::Vungle.Reset();
+            UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.Reset();
         }
 
         internal static void Post(Action action) => posted.Add(action);
