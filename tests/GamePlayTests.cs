@@ -100,6 +100,17 @@ public class GamePlayTests
     }
 
     [Theory]
+    [InlineData("wait 0", 200)]
+    [InlineData("wait 25", 100)]
+    [InlineData("wait 45", 50)]
+    public void TheRewardFollowsTheShareOfTimeLeft(string wait, int coins)
+    {
+        using var play = new Play();
+        play.ToGame().Do("tap GDK_GameController.HideLevelBrief", "pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 2.5", wait, "pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 3");
+        Assert.Equal(coins, SaveData.Instance.Coins);
+    }
+
+    [Theory]
     [InlineData("pose Player1 0 1 30 60", "hit Player1/Soldier Level1/Plane")]
     [InlineData("pose Player1 0 3 25 0", "enter Player1 Level1/Obstacle")]
     [InlineData("pose Player1 0 -20 10 0", "hit Player1 FallCatcher")]
