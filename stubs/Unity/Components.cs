@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public bool isKinematic;
         public RigidbodyConstraints constraints;
-        public float mass = 1f;
         // What the scripts applied: the sum of forces, of impulses and of torques.
         public Vector3 force, impulse, torque;
 
@@ -34,7 +33,6 @@ namespace UnityEngine
         public Collision(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; }
         public Transform transform => gameObject.transform;
-        public Collider collider => gameObject.GetComponent<Collider>();
     }
 
     public class Animator : Behaviour

@@ -15,10 +15,9 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        internal static void Reset() { timeScale = 1f; time = deltaTime = unscaledTime = unscaledDeltaTime = 0; }
+        internal static void Reset() { timeScale = 1f; time = deltaTime = unscaledDeltaTime = 0; }
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -37,7 +36,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { LinuxEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { Android, IPhonePlayer }
 
     public static class Application
     {
@@ -87,7 +86,7 @@ namespace UnityEngine
         public static string deviceModel = "Stand-in Android phone";
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {

@@ -33,7 +33,6 @@ namespace UnityEngine
             InFrame = true;
             Time.frameCount++;
             Time.unscaledDeltaTime = deltaTime;
-            Time.unscaledTime += deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (var action in Take(posted)) Guard(action);
