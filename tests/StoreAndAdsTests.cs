@@ -91,14 +91,16 @@ public class StoreAndAdsTests
     }
 
     [Fact]
-    public void TheConditionalHouseAdShowsOnTheFifthTime()
+    public void CrossPromoScenesShowTheHouseAdAndTheConditionalOneEveryFifthTime()
     {
         using var play = new Play();
         play.Do("wait 0.5");
+        AdsManager.ShowAds(2, true, AdTypes.CrossPromo, Scenes.PlayerSelection);
+        Assert.Equal(1, play.Count("Show House Advertisement (Raven) Called ----------> Scene : PlayerSelection"));
         for (int i = 1; i <= 4; i++) AdsManager.ShowAds(2, false, AdTypes.CrossPromo, Scenes.PlayerSelection);
-        Assert.False(play.Logged("[stand-in RavenAds] showing interstitial"));
-        AdsManager.ShowAds(2, false, AdTypes.CrossPromo, Scenes.PlayerSelection);
         Assert.Equal(1, play.Count("[stand-in RavenAds] showing interstitial"));
+        AdsManager.ShowAds(2, false, AdTypes.CrossPromo, Scenes.PlayerSelection);
+        Assert.Equal(2, play.Count("[stand-in RavenAds] showing interstitial"));
         Assert.Equal(6, SaveData.Instance.RavenAdsConditionalCounter);
     }
 
