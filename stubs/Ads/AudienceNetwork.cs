@@ -8,21 +8,15 @@ namespace AudienceNetwork
 
     public enum AdPosition { TOP, BOTTOM }
 
-    public class AdView
+    // What the banner, interstitial and rewarded video ads share: a placement that loads at once and prints itself when shown.
+    public abstract class PlacementAd
     {
-        readonly string placementId;
-        readonly AdSize size;
-        bool loaded;
+        protected readonly string placementId;
+        protected bool loaded;
 
-        public Action AdViewDidLoad;
-        public Action<string> AdViewDidFailWithError;
-        public Action AdViewWillLogImpression;
-        public Action AdViewDidClick;
-
-        public AdView(string placementId, AdSize size)
+        protected PlacementAd(string placementId)
         {
             this.placementId = placementId;
-            this.size = size;
         }
 
         // The SDK sends its callbacks through this object; here they are called directly.
@@ -33,16 +27,30 @@ namespace AudienceNetwork
         public void LoadAd()
         {
             loaded = true;
-            AdViewDidLoad?.Invoke();
+            DidLoad();
         }
 
-        public bool Show(AdPosition position)
+        protected abstract void DidLoad();
+
+        // Prints the shown ad; false when nothing is loaded.
+        protected bool Shown(string kind)
         {
-            if (!loaded)
+            if (loaded)
+            {
+                Debug.Log("[stand-in Facebook Audience Network] showing " + kind + " " + placementId);
+            }
+            return loaded;
+        }
+
+        // A full-screen ad: shown, watched, then closed; it must be loaded again.
+        protected bool ShownThenClosed(string kind, Action closed)
+        {
+            if (!Shown(kind))
             {
                 return false;
             }
-            Debug.Log("[stand-in Facebook Audience Network] showing banner " + placementId + " (" + size + ") at " + position);
+            loaded = false;
+            closed?.Invoke();
             return true;
         }
 
@@ -52,87 +60,52 @@ namespace AudienceNetwork
         }
     }
 
-    public class InterstitialAd
+    public class AdView : PlacementAd
     {
-        readonly string placementId;
-        bool loaded;
+        readonly AdSize size;
 
+        public Action AdViewDidLoad;
+        public Action<string> AdViewDidFailWithError;
+        public Action AdViewWillLogImpression;
+        public Action AdViewDidClick;
+
+        public AdView(string placementId, AdSize size) : base(placementId)
+        {
+            this.size = size;
+        }
+
+        protected override void DidLoad() => AdViewDidLoad?.Invoke();
+
+        public bool Show(AdPosition position) => Shown("banner (" + size + ") at " + position + ":");
+    }
+
+    public class InterstitialAd : PlacementAd
+    {
         public Action InterstitialAdDidLoad;
         public Action interstitialAdDidClose;
 
-        public InterstitialAd(string placementId)
-        {
-            this.placementId = placementId;
-        }
-
-        public void Register(GameObject gameObject)
+        public InterstitialAd(string placementId) : base(placementId)
         {
         }
 
-        public void LoadAd()
-        {
-            loaded = true;
-            InterstitialAdDidLoad?.Invoke();
-        }
+        protected override void DidLoad() => InterstitialAdDidLoad?.Invoke();
 
-        public bool Show()
-        {
-            if (!loaded)
-            {
-                return false;
-            }
-            loaded = false;
-            Debug.Log("[stand-in Facebook Audience Network] showing interstitial " + placementId);
-            interstitialAdDidClose?.Invoke();
-            return true;
-        }
-
-        public void Dispose()
-        {
-            loaded = false;
-        }
+        public bool Show() => ShownThenClosed("interstitial", interstitialAdDidClose);
     }
 
-    public class RewardedVideoAd
+    public class RewardedVideoAd : PlacementAd
     {
-        readonly string placementId;
-        bool loaded;
-
         public Action RewardedVideoAdDidLoad;
         public Action<string> RewardedVideoAdDidFailWithError;
         public Action rewardedVideoAdDidClose;
 
-        public RewardedVideoAd(string placementId)
-        {
-            this.placementId = placementId;
-        }
-
-        public void Register(GameObject gameObject)
+        public RewardedVideoAd(string placementId) : base(placementId)
         {
         }
 
-        public void LoadAd()
-        {
-            loaded = true;
-            RewardedVideoAdDidLoad?.Invoke();
-        }
+        protected override void DidLoad() => RewardedVideoAdDidLoad?.Invoke();
 
-        public bool Show()
-        {
-            if (!loaded)
-            {
-                return false;
-            }
-            loaded = false;
-            Debug.Log("[stand-in Facebook Audience Network] showing rewarded video " + placementId);
-            rewardedVideoAdDidClose?.Invoke();
-            return true;
-        }
-
-        public void Dispose()
-        {
-            loaded = false;
-        }
+        public bool Show() => ShownThenClosed("rewarded video", rewardedVideoAdDidClose);
     }
 
     public class NativeAd

@@ -175,7 +175,7 @@ namespace UnityEngine
     }
 
     // Posts the form over HTTP with HttpClient (which honours the standard http_proxy setting); the answer is there when the object is made.
-    public sealed class WWW : IDisposable
+    public sealed class WWW
     {
         public string text { get; } = "";
         public string error { get; }
@@ -195,8 +195,6 @@ namespace UnityEngine
                 error = e.InnerException?.Message ?? e.Message;
             }
         }
-
-        public void Dispose() { }
     }
 
     public static class PlayerPrefs

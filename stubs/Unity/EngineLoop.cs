@@ -102,7 +102,7 @@ namespace UnityEngine
         }
 
         // Scripts added inside get Awake/OnEnable when the scope ends, once their fields are set (as a scene's objects do when it loads).
-        public static IDisposable Deferred() { deferDepth++; return new DeferScope(); }
+        internal static IDisposable Deferred() { deferDepth++; return new DeferScope(); }
 
         internal static void Awaken(Component component)
         {

@@ -15,13 +15,11 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint = false) =>
             Write(obj).ToJsonString(new JsonSerializerOptions { WriteIndented = prettyPrint });
 
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
-            object obj = New(type);
+            object obj = New(typeof(T));
             FromJsonOverwrite(json, obj);
-            return obj;
+            return (T)obj;
         }
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
