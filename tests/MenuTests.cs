@@ -90,8 +90,23 @@ public class MenuTests
         Assert.Equal(new[] { "Accept", "Decline" }, NPBinding.UI.OpenButtons);
         play.Do("press Accept");
         Assert.Equal(1, PlayerPrefs.GetInt("EasyMonetizer.Consent"));
+        using (var again = Relaunch())
+            Assert.True(again.Do("tap AdsManager.ShowBanner 0").Logged("showing smart banner ca-app-pub-731048225610/1001 at Bottom (personalized)"));
         play.Do("tap GDK_MainMenu.PrivacyDialogue", "press Decline");
         Assert.Equal(0, PlayerPrefs.GetInt("EasyMonetizer.Consent"));
+        using (var again = Relaunch())
+            Assert.True(again.Do("tap AdsManager.ShowBanner 0").Logged("(non-personalized)"));
+    }
+
+    // The app started again with the same save folder.
+    static Play Relaunch()
+    {
+        string folder = Application.persistentDataPath;
+        var again = new Play(boot: false);
+        Application.persistentDataPath = folder;
+        GameScenes.Boot();
+        EngineLoop.Step();
+        return again;
     }
 
     [Fact]

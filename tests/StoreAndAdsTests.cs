@@ -1,3 +1,4 @@
+using System.Reflection;
 using BrireLio.EasyMonetizer;
 using UnityEngine;
 using Xunit;
@@ -114,6 +115,9 @@ public class StoreAndAdsTests
         Assert.Equal("Stand-in advertiser for 731010_native", Play.Text("EasyMonetizer/FacebookNativeAd(Clone)/Advertiser"));
         play.Do("tap AdsManager.HideNativeAd");
         Assert.Null(Play.At("EasyMonetizer/FacebookNativeAd(Clone)"));
+        play.Do("tap AdsManager.ShowNativeAd 0", "tap AdsManager.ShowNativeAd 0");
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<EM_FacebookNativeAd>());
+        Assert.Equal("Stand-in advertiser for 731010_native", Play.Text("EasyMonetizer/FacebookNativeAd(Clone)/Advertiser"));
         play.Do("tap AdsManager.ShowRavenNativeAd", "tap AdsManager.ShowIcon");
         Assert.True(play.Logged("[stand-in RavenAds] showing native ad") && play.Logged("[stand-in RavenAds] showing icon ad for BrireLio at TopRight"));
     }
@@ -130,6 +134,39 @@ public class StoreAndAdsTests
         EasyMonetizer.Instance.ShowRewardedVideoAd(0);
         Assert.Equal(2, rewards);
         Assert.True(play.Logged("[stand-in AdMob] showing rewarded video") && play.Logged("[stand-in Unity Ads] showing rewarded video"));
+    }
+
+    [Fact]
+    public void ABannerNotReadyFallsToTheNextNetwork()
+    {
+        using var play = new Play();
+        EMSettings.OverridBannerNetworkSequence(false, 1, (int)BannerAdSequence.AdvertType.UNITYADSBANNER, (int)BannerAdSequence.AdvertType.ADMOBBANNER);
+        typeof(UnityEngine.Monetization.Monetization).GetMethod("Reset", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        EasyMonetizer.Instance.ShowBannerAd(1);
+        Assert.True(play.Logged("[stand-in AdMob] showing smart banner"));
+    }
+
+    [Fact]
+    public void ARewardedVideoRewardsOnceAndOnlyWhenWatchedToTheEnd()
+    {
+        using var play = new Play();
+        int rewards = 0;
+        EasyMonetizer.OnRewardedVideoCompleted += () => rewards++;
+        var admob = Play.Find<EM_AdMob>();
+        GoogleMobileAds.Api.RewardBasedVideoAd.Instance.NoFillForTesting = true;
+        Assert.True(admob.ShowRewardedVideoAd());
+        Assert.False(admob.CheckRewardedVideoAdAvailability());
+        Assert.False(admob.CheckRewardedVideoAdAvailability());
+        GoogleMobileAds.Api.RewardBasedVideoAd.Instance.NoFillForTesting = false;
+        Assert.False(admob.CheckRewardedVideoAdAvailability());
+        Assert.True(admob.ShowRewardedVideoAd());
+        Assert.Equal(2, rewards);
+        var facebook = Play.Find<EM_FacebookAds>();
+        var video = (AudienceNetwork.RewardedVideoAd)typeof(EM_FacebookAds).GetField("rewardedVideoAd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(facebook);
+        video.rewardedVideoAdDidClose();
+        Assert.Equal(2, rewards);
+        Assert.True(facebook.ShowRewardedVideoAd());
+        Assert.Equal(3, rewards);
     }
 
     [Fact]

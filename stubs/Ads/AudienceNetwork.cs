@@ -97,6 +97,7 @@ namespace AudienceNetwork
     {
         public Action RewardedVideoAdDidLoad;
         public Action<string> RewardedVideoAdDidFailWithError;
+        public Action RewardedVideoAdComplete;
         public Action rewardedVideoAdDidClose;
 
         public RewardedVideoAd(string placementId) : base(placementId)
@@ -105,7 +106,7 @@ namespace AudienceNetwork
 
         protected override void DidLoad() => RewardedVideoAdDidLoad?.Invoke();
 
-        public bool Show() => ShownThenClosed("rewarded video", rewardedVideoAdDidClose);
+        public bool Show() => ShownThenClosed("rewarded video", () => { RewardedVideoAdComplete?.Invoke(); rewardedVideoAdDidClose?.Invoke(); });
     }
 
     public class NativeAd

@@ -41,6 +41,9 @@ namespace GoogleMobileAds.Api
             this.extras = extras;
         }
 
+        // The "npa" extra set to "1" asks for non-personalized ads.
+        internal string Ads => extras.TryGetValue("npa", out string npa) && npa == "1" ? " (non-personalized)" : " (personalized)";
+
         public class Builder
         {
             readonly Dictionary<string, string> extras = new Dictionary<string, string>();
@@ -64,6 +67,7 @@ namespace GoogleMobileAds.Api
         readonly AdSize size;
         readonly AdPosition position;
         bool loaded;
+        string ads;
 
         public BannerView(string adUnitId, AdSize size, AdPosition position)
         {
@@ -75,13 +79,14 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             loaded = true;
+            ads = request.Ads;
         }
 
         public void Show()
         {
             if (loaded)
             {
-                Debug.Log("[stand-in AdMob] showing " + size + " " + adUnitId + " at " + position);
+                Debug.Log("[stand-in AdMob] showing " + size + " " + adUnitId + " at " + position + ads);
             }
         }
 
@@ -99,6 +104,7 @@ namespace GoogleMobileAds.Api
     {
         readonly string adUnitId;
         bool loaded;
+        string ads;
 
         public event EventHandler<EventArgs> OnAdClosed;
 
@@ -110,6 +116,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             loaded = true;
+            ads = request.Ads;
         }
 
         public bool IsLoaded()
@@ -124,7 +131,7 @@ namespace GoogleMobileAds.Api
                 return;
             }
             loaded = false;
-            Debug.Log("[stand-in AdMob] showing interstitial " + adUnitId);
+            Debug.Log("[stand-in AdMob] showing interstitial " + adUnitId + ads);
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
 
@@ -144,6 +151,10 @@ namespace GoogleMobileAds.Api
 
         string adUnitId;
         bool loaded;
+        string ads;
+
+        // No video to fill a request, as when offline; only a test sets it.
+        public bool NoFillForTesting;
 
         public event EventHandler<Reward> OnAdRewarded;
 
@@ -154,14 +165,15 @@ namespace GoogleMobileAds.Api
         // The app starts again: nothing loaded, no listeners.
         internal void Reset()
         {
-            loaded = false;
+            loaded = NoFillForTesting = false;
             OnAdRewarded = null;
         }
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
             this.adUnitId = adUnitId;
-            loaded = true;
+            loaded = !NoFillForTesting;
+            ads = request.Ads;
         }
 
         public bool IsLoaded()
@@ -176,7 +188,7 @@ namespace GoogleMobileAds.Api
                 return;
             }
             loaded = false;
-            Debug.Log("[stand-in AdMob] showing rewarded video " + adUnitId);
+            Debug.Log("[stand-in AdMob] showing rewarded video " + adUnitId + ads);
             OnAdRewarded?.Invoke(this, new Reward());
         }
     }

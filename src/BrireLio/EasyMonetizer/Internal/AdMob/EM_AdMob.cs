@@ -27,13 +27,14 @@ namespace BrireLio.EasyMonetizer
 
             testMode = EMSettings.IsTestModeEnabled();
 
+            // The requests' "npa" extra: 1 asks for non-personalized ads when consent is refused.
             if (consent)
             {
-                ConsentAvailable = 1;
+                ConsentAvailable = 0;
             }
             else
             {
-                ConsentAvailable = 0;
+                ConsentAvailable = 1;
             }
 
             if (testMode)
@@ -171,6 +172,11 @@ namespace BrireLio.EasyMonetizer
         void RequestInterstitialAd()
         {
             EasyMonetizer.ShowMessage("AdMob: Requesting Interstitial Ad.");
+            if (interstitialAd != null)
+            {
+                interstitialAd.OnAdClosed -= HandleInterstitialClosed;
+                interstitialAd.Destroy();
+            }
             interstitialAd = new InterstitialAd(AdIDs.InterstitalAdUnit);
 
             AdRequest request = new AdRequest.Builder().AddExtra("npa", ConsentAvailable.ToString()).Build();
@@ -190,6 +196,7 @@ namespace BrireLio.EasyMonetizer
 
             rewardVideoAd.LoadAd(request, AdIDs.RewardedVideoAdUnit);
 
+            rewardVideoAd.OnAdRewarded -= HandleRewardBasedVideoRewarded;
             rewardVideoAd.OnAdRewarded += HandleRewardBasedVideoRewarded;
         }
 

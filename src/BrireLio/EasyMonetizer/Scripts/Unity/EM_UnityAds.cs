@@ -60,7 +60,7 @@ namespace BrireLio.EasyMonetizer
 
             }
 
-            return true;
+            return false;
         }
 
         public void HideBannerAd()

@@ -43,8 +43,7 @@ namespace BrireLio.EasyMonetizer
 
         void InitNativeAds()
         {
-            Instantiate(nativeAdPrefab.transform);
-            nativeAdLogic = FindObjectOfType<EM_FacebookNativeAd>();
+            nativeAdLogic = Instantiate(nativeAdPrefab.transform).GetComponent<EM_FacebookNativeAd>();
             nativeAdLogic.transform.SetParent(this.transform);
         }
 
@@ -150,6 +149,8 @@ namespace BrireLio.EasyMonetizer
             EasyMonetizer.ShowMessage("Requesting Facebook Banner.");
             isBannerLoaded = false;
 
+            if (bannerAd != null)
+                bannerAd.Dispose();
             bannerAd = new AdView(AdIDs.BannerID, bannerSize);
 
             bannerAd.Register(this.gameObject);
@@ -163,6 +164,8 @@ namespace BrireLio.EasyMonetizer
         {
             isInterstitialLoaded = false;
             EasyMonetizer.ShowMessage("Requesting Facebook Interstitial.");
+            if (interstitialAd != null)
+                interstitialAd.Dispose();
             interstitialAd = new InterstitialAd(AdIDs.InterstitalID);
 
             interstitialAd.Register(this.gameObject);
@@ -176,6 +179,8 @@ namespace BrireLio.EasyMonetizer
         {
             isRewardedVideoLoaded = false;
             EasyMonetizer.ShowMessage("Requesting Facebook Rewarded Video.");
+            if (rewardedVideoAd != null)
+                rewardedVideoAd.Dispose();
             rewardedVideoAd = new RewardedVideoAd(AdIDs.RewardedVideoID);
 
             rewardedVideoAd.Register(this.gameObject);
@@ -242,13 +247,17 @@ namespace BrireLio.EasyMonetizer
                 isRewardedVideoLoaded = false;
                 EasyMonetizer.ShowMessage("Facebook Rewarded Video failed to load.");
             });
-            rewardedVideoAd.rewardedVideoAdDidClose = (delegate ()
+            rewardedVideoAd.RewardedVideoAdComplete = (delegate ()
             {
                 EasyMonetizer.ShowMessage("Facebook Rewarded Video Completed.");
+                this.gameObject.GetComponent<EasyMonetizer>().RewardedVideoCompleteCallBack("FacebookAds");
+            });
+            rewardedVideoAd.rewardedVideoAdDidClose = (delegate ()
+            {
+                EasyMonetizer.ShowMessage("Facebook Rewarded Video Closed.");
                 if (rewardedVideoAd != null)
                 {
                     rewardedVideoAd.Dispose();
-                    this.gameObject.GetComponent<EasyMonetizer>().RewardedVideoCompleteCallBack("FacebookAds");
                     RequestRewardedVideoAd();
                 }
             });
@@ -280,6 +289,8 @@ namespace BrireLio.EasyMonetizer
             {
                 nativeAd.Dispose();
             }
+            if (nativeAdLogic != null)
+                Destroy(nativeAdLogic.gameObject);
 
             InitNativeAds();
 
