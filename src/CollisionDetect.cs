@@ -24,7 +24,7 @@ public class CollisionDetect : MonoBehaviour
         {
             ColObj.rotation = Quaternion.Lerp(ColObj.rotation, Quaternion.identity, Time.deltaTime * 2);
             Quaternion Dir = ColObj.rotation;
-            if (Dir.x.Equals(0))
+            if (Mathf.Abs(Dir.x) < 0.001f)
             {
                 collided = false;
             }

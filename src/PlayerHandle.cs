@@ -84,7 +84,7 @@ public class PlayerHandle : MonoBehaviour
     }
     public void PlaneCollideCall()
     {
-        GameObject Ragobj = Instantiate(Ragdoll, gameObject.gameObject.transform.GetChild(0).transform);
+        GameObject Ragobj = OneTimeCheck ? Instantiate(Ragdoll, gameObject.gameObject.transform.GetChild(0).transform) : null;
         if (Ragobj && OneTimeCheck)
         {
             OneTimeCheck = false;

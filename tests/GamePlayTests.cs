@@ -1,4 +1,7 @@
+using System.Reflection;
+using BrireLio.GameDevKit.GameController;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -9,6 +12,20 @@ public class GamePlayTests
     static Animator Animator => Play.At("Player1").GetComponent<Animator>();
     static GDK_GameController Controller => Play.Find<GDK_GameController>();
     static string Scene => SceneManager.GetActiveScene().name;
+
+    // Level 2: no tutorial; its brief is hidden at the start.
+    static Play ToLevel2(Play play)
+    {
+        SaveData.Instance.Level = 2;
+        return play.ToGame();
+    }
+
+    // Level 1's tutorial: each instruction shows a second after the last one is dismissed.
+    static Play Tutorial(Play play)
+    {
+        for (int i = 1; i <= 3; i++) play.Do("wait 1.2", "tap Level1/Instruction" + i + "/Ok");
+        return play;
+    }
 
     [Fact]
     public void TheLoadingScreenFillsItsBarShowsNativeAdsAndActivatesTheGame()
@@ -35,19 +52,22 @@ public class GamePlayTests
         Assert.True(Play.Shown("Level1") && Play.Shown("Player1") && !Play.Shown("Player2"));
         Assert.Equal(new Vector3(0, 5, 0), Play.At("Player1").transform.position);
         Assert.Equal(new Vector3(0, 0, 15), Play.At("Level1/Trampoline").transform.position);
-        Assert.Equal(("Land upright on the plane", "00:59"), (Play.Text("Canvas/Objective/Text"), Play.Text("Canvas/GameTimer/Text")));
+        Assert.Equal(("Land upright on the plane", "01:00"), (Play.Text("Canvas/Objective/Text"), Play.Text("Canvas/GameTimer/Text")));
         Assert.StartsWith("Level 1:", Play.Text("Canvas/LevelBrief/Text"));
         play.Do("tap GDK_GameController.HideLevelBrief", "pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 2.5");
         Assert.Equal(new Vector3(0, 5, 10), Play.At("Player1").transform.position);
         Assert.False(Play.Shown("Canvas/LevelBrief"));
         Assert.Equal(GameState.GameResumed, GameManager.Instance.CurrentGameState);
+        play.Do("tap GDK_GameController.SwitchPlayer 2 true");
+        Assert.True(Play.Shown("Player2") && !Play.Shown("Player1"));
+        Assert.Equal((0f, 1f), (Play.At("Canvas/Player1Controls").GetComponent<CanvasGroup>().alpha, Play.At("Canvas/Player2Controls").GetComponent<CanvasGroup>().alpha));
     }
 
     [Fact]
     public void HoldAndReleaseJumpsAndTheArrowsFlip()
     {
         using var play = new Play();
-        play.ToGame().Do("tap GDK_GameController.HideLevelBrief", "hold Jump", "wait 0.3");
+        ToLevel2(play).Do("hold Jump", "wait 0.3");
         Assert.True(!Body.isKinematic && Animator.GetBool("flipsit") && Body.force == Vector3.zero);
         play.Do("release Jump");
         Assert.Equal(new Vector3(0, 600, 0), Body.force);
@@ -90,7 +110,8 @@ public class GamePlayTests
         play.ToGame().Do("tap GDK_GameController.HideLevelBrief", "pose Player1 0 1 30 5", "hit Player1/Soldier Level1/Plane");
         Assert.True(Animator.GetBool("land"));
         Assert.Equal(RigidbodyConstraints.FreezeAll, Body.constraints);
-        play.Do("wait 2.5", "pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 3");
+        play.Do("wait 2.5");
+        Tutorial(play).Do("pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 3");
         Assert.True(Play.Shown("Canvas/LevelComplete") && Play.Shown("Canvas/RewardsPanel"));
         Assert.Equal(("200", 200), (Play.Text("Canvas/RewardsPanel/Coins"), SaveData.Instance.Coins));
         Assert.True(play.Logged("Analytics event LevelCompleted 1"));
@@ -106,7 +127,8 @@ public class GamePlayTests
     public void TheRewardFollowsTheShareOfTimeLeft(string wait, int coins)
     {
         using var play = new Play();
-        play.ToGame().Do("tap GDK_GameController.HideLevelBrief", "pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 2.5", wait, "pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 3");
+        play.ToGame().Do("tap GDK_GameController.HideLevelBrief", "pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 2.5");
+        Tutorial(play).Do(wait, "pose Player1 0 1 30 0", "hit Player1/Soldier Level1/Plane", "wait 3");
         Assert.Equal(coins, SaveData.Instance.Coins);
     }
 
@@ -133,7 +155,7 @@ public class GamePlayTests
     public void TheTimerTurnsRedInTheLastSecondsAndRunningOutFailsTheLevel()
     {
         using var play = new Play();
-        play.ToGame().Do("tap GDK_GameController.HideLevelBrief", "wait 43");
+        ToLevel2(play).Do("wait 27");
         Assert.Equal(("00:16", Color.white), (Play.Text("Canvas/GameTimer/Text"), Play.At("Canvas/GameTimer/Text").GetComponent<Text>().color));
         play.Do("wait 1");
         Assert.Equal(Color.red, Play.At("Canvas/GameTimer/Text").GetComponent<Text>().color);
@@ -172,13 +194,14 @@ public class GamePlayTests
         using var play = new Play();
         play.ToGame();
         Land(play, "Level1");
+        Tutorial(play);
         Land(play, "Level1");
+        Assert.True(Play.Shown("Canvas/LevelComplete"));
         play.Do("tap GDK_GameController.LoadNextLevel", "wait 6");
         Assert.Equal(2, GameManager.Instance.CurrentLevel);
         Assert.True(Play.Shown("Level2") && !Play.Shown("Level1"));
         play.Do("pose Player1 0 1 30 60", "hit Player1/Soldier Level2/Plane", "wait 2", "tap GDK_GameController.LoadCurrentLevel", "wait 6");
         Assert.True(Play.Shown("Level2") && Play.Shown("Player1"));
-        for (int i = 1; i <= 3; i++) play.Do("wait 1.2", "tap Level2/Instruction" + i + "/Ok");
         Land(play, "Level2");
         Assert.True(Play.Shown("Canvas/GameComplete") && !Play.Shown("Canvas/LevelComplete"));
         play.Do("tap GDK_GameController.LoadNextLevel", "wait 6");
@@ -199,29 +222,33 @@ public class GamePlayTests
         using var play = new Play();
         play.Do("tap GDK_MainMenu.PlaySurvivalMode", "wait 1.5", "tap PlayerSelection/Play", "wait 6");
         Assert.True(Play.Shown("SurvivalLevel") && !Play.Shown("Level1") && !Play.Shown("Canvas/Objective"));
+        int survivalObjectives = 0, levelObjectives = 0;
+        object Field(string name) => typeof(GDK_GameController).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Controller);
+        (((LevelData)Field("SurvivalLevel")).Objectives[0].OnObjectiveComplete = new UnityEvent()).AddListener(() => survivalObjectives++);
+        (((LevelData[])Field("Levels"))[0].Objectives[0].OnObjectiveComplete = new UnityEvent()).AddListener(() => levelObjectives++);
         Assert.StartsWith("Level 3:", Play.Text("Canvas/LevelBrief/Text"));
         play.Do("tap GDK_GameController.HideLevelBrief", "wait 31");
         Assert.True(Play.Shown("Canvas/GameComplete") && !Play.Shown("Canvas/LevelComplete"));
         Assert.Equal(GameState.GameResumed, GameManager.Instance.CurrentGameState);
+        Assert.Equal((1, 0), (survivalObjectives, levelObjectives));
     }
 
     [Fact]
     public void TheTutorialShowsEachInstructionInTurnThenCompletesItsObjective()
     {
         using var play = new Play();
-        SaveData.Instance.Level = 2;
         play.ToGame();
-        Assert.Equal(2, GameManager.Instance.CurrentLevel);
+        Assert.Equal(1, GameManager.Instance.CurrentLevel);
         play.Do("wait 1.2");
-        Assert.Equal("Hold JUMP, then let go to jump.", Play.Text("Level2/Instruction1/Text"));
+        Assert.Equal("Hold JUMP, then let go to jump.", Play.Text("Level1/Instruction1/Text"));
         Assert.Equal(0.2f, Time.timeScale);
-        Assert.NotNull(Play.At("Level2/TutorialPanel/Jump"));
-        play.Do("tap Level2/Instruction1/Ok");
+        Assert.NotNull(Play.At("Level1/TutorialPanel/Jump"));
+        play.Do("tap Level1/Instruction1/Ok");
         Assert.Equal(1f, Time.timeScale);
         Assert.NotNull(Play.At("Canvas/Player1Controls/Jump"));
         play.Do("wait 1.2");
-        Assert.True(Play.Shown("Level2/Instruction2") && !Play.Shown("Level2/Instruction1"));
-        play.Do("tap Level2/Instruction2/Ok", "wait 1.2", "tap Level2/Instruction3/Ok");
+        Assert.True(Play.Shown("Level1/Instruction2") && !Play.Shown("Level1/Instruction1"));
+        play.Do("tap Level1/Instruction2/Ok", "wait 1.2", "tap Level1/Instruction3/Ok");
         Assert.Equal(1, GameManager.Instance.Objectives);
         Assert.Equal("Follow the tutorial", Play.Text("Canvas/Objective/Text"));
     }

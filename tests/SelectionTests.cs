@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -24,6 +25,19 @@ public class SelectionTests
         Assert.Equal("PlayerSelection", SceneManager.GetActiveScene().name);
         play.Do("tap PlayerSelection/Back", "wait 1.5", "tap GDK_LevelSelection.BackButton", "wait 1.5");
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void WithLevelInfoOffNoInfoTextIsNeeded()
+    {
+        using var play = new Play();
+        SaveData.Instance.Level = 2;
+        play.Do("tap GDK_MainMenu.PlayLevelsMode", "wait 1.5");
+        var selection = Play.Find<GDK_LevelSelection>();
+        typeof(GDK_LevelSelection).GetField("EnableLevelInfo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(selection, false);
+        typeof(GDK_LevelSelection).GetField("LevelInfo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(selection, new string[0]);
+        play.Do("tap LevelSelection/Levels/1");
+        Assert.NotNull(Play.At("LevelSelection/Levels/1/Highlight"));
     }
 
     [Fact]

@@ -91,9 +91,11 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        static readonly Dictionary<KeyCode, int> pressedInFrame = new Dictionary<KeyCode, int>();
         public static bool GetKey(KeyCode key) => held.Contains(key);
-        // The host presses and releases keys (the Android back key is Escape).
-        public static void SetKey(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
+        public static bool GetKeyDown(KeyCode key) => held.Contains(key) && pressedInFrame[key] == Time.frameCount;
+        // The host presses and releases keys between frames (the Android back key is Escape); a press is down in the next frame.
+        public static void SetKey(KeyCode key, bool down) { if (!down) held.Remove(key); else if (held.Add(key)) pressedInFrame[key] = Time.frameCount + 1; }
     }
 
     // Assets under a Resources folder: JSON files shipped beside the program (with "m_Script" naming the ScriptableObject type) and the prefabs the host registers.
@@ -180,6 +182,11 @@ namespace UnityEngine
         public string text { get; } = "";
         public string error { get; }
         public bool isDone => true;
+
+        // The request is made and answered in the constructor; there is nothing left to release.
+        public void Dispose()
+        {
+        }
 
         public WWW(string url, WWWForm form)
         {

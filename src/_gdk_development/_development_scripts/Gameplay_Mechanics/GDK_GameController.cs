@@ -249,7 +249,6 @@ public class GDK_GameController : MonoBehaviour
     }
     void InitializeLevel()
     {
-        DebugStartPlayer = false;
         if (Levels.Length > 0)
         {
             for (int i = 0; i < Levels.Length; i++)
@@ -291,6 +290,7 @@ public class GDK_GameController : MonoBehaviour
                     }
                     break;
             }
+            DebugStartPlayer = false;
             GameManager.Instance.CurrentLevel = currentLevel;
             StartLevel = currentLevel;
             StartPlayer = currentPlayer;
@@ -425,6 +425,7 @@ public class GDK_GameController : MonoBehaviour
             {
                 DeactivatePlayer(currentPlayer, DisableCurrentPlayer);
             }
+            currentPlayer = PlayerIndex;
             SwitchControls();
             ActivatePlayer(PlayerIndex);
         }
@@ -579,7 +580,7 @@ public class GDK_GameController : MonoBehaviour
     }
     void GameTimer()
     {
-        if (!GameManager.Instance.CurrentGameState.Equals(GameState.GamePaused) || !GameManager.Instance.CurrentGameState.Equals(GameState.GameLoose))
+        if (!GameManager.Instance.CurrentGameState.Equals(GameState.GamePaused) && !GameManager.Instance.CurrentGameState.Equals(GameState.GameLoose))
         {
             if (LevelTime >= 0 && !GameManager.Instance.CurrentGameState.Equals(GameState.GameLoose) && GameManager.Instance.Objectives > 0)
             {
@@ -616,9 +617,10 @@ public class GDK_GameController : MonoBehaviour
     {
         if (CompletedObjectives != TotalObjectives)
         {
-            if (Levels[currentLevel - 1].Objectives[CompletedObjectives].OnObjectiveComplete != null)
+            Objective objective = IsSurvivalMode() ? SurvivalLevel.Objectives[CompletedObjectives] : Levels[currentLevel - 1].Objectives[CompletedObjectives];
+            if (objective.OnObjectiveComplete != null)
             {
-                Levels[currentLevel - 1].Objectives[CompletedObjectives].OnObjectiveComplete.Invoke();
+                objective.OnObjectiveComplete.Invoke();
             }
             CompletedObjectives++;
         }
@@ -745,6 +747,7 @@ public class GDK_GameController : MonoBehaviour
     }
     int CalculateRewardAmount(int index)
     {
+        reward = 0;
         TimePerct = (float)((LevelTime) / (float)(Levels[currentLevel - 1].Minutes * 60 + Levels[currentLevel - 1].Seconds)) * 100;
         for (int i = 0; i < Levels[currentLevel - 1].LevelRewards[index].RewardConditions.Length; i++)
         {

@@ -46,6 +46,6 @@ public static class GDK_SaveLoad
     static string Hash(SaveData data)
     {
         using (SHA256 sha = SHA256.Create())
-            return Convert.ToHexString(sha.ComputeHash(Encoding.UTF8.GetBytes(JsonUtility.ToJson(data))));
+            return BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(JsonUtility.ToJson(data)))).Replace("-", "");
     }
 }

@@ -38,6 +38,7 @@ public class GDK_Initializer:MonoBehaviour {
 			GDKSettings.ShowMessage ("Project Record Fetched From Server.");
 			StartCoroutine (FetchSceneAdStatus (0f));
 		}
+		www.Dispose ();
 	}
 
 	IEnumerator FetchSceneAdStatus (float WaitTime) {
@@ -66,6 +67,7 @@ public class GDK_Initializer:MonoBehaviour {
 				GDKSettings.ShowError ("Inconsistent Data Returned.");
 			}
 		}
+		www.Dispose ();
 	}
 
 	IEnumerator FetchNetworkAdSequences (float WaitTime) {
@@ -99,6 +101,7 @@ public class GDK_Initializer:MonoBehaviour {
 				Destroy (this.gameObject);
 			}
 		}
+		www.Dispose ();
 	}
 
 	string GetServerURL () {

@@ -123,6 +123,7 @@ public class GDK_LevelSelection : MonoBehaviour {
 			}
 
 			//Assign Events
+			LevelButtons [L].onClick.RemoveAllListeners ();
 			LevelButtons [L].onClick.AddListener (() => SelectLevel (Level));
 			if (GameManager.Instance.IsSFXControllerAvailable ()) {
 				LevelButtons [L].onClick.AddListener (() => GDK_SFXController.Instance.PlaySingleSFX (SoundType.ButtonPressed));
@@ -142,7 +143,8 @@ public class GDK_LevelSelection : MonoBehaviour {
 
 	private void SelectLevel (int Level) {
 		GameManager.Instance.CurrentLevel = Level;
-		InfoText.text = LevelInfo [Level - 1];
+		if (EnableLevelInfo && Level <= LevelInfo.Length)
+			InfoText.text = LevelInfo [Level - 1];
 		SwitchLevelState (Level);
 	}
 

@@ -36,8 +36,10 @@ public class GDK_LoadingScreen : MonoBehaviour {
 		SequenceID = GDKSettings.GetCurrentSceneSequenceID (CurrentScene);
 		EnableAd = GDKSettings.GetCurrentSceneAdStatus (CurrentScene);
 
-		AdsManager.ShowRavenNativeAd ();
-		AdsManager.ShowNativeAd (SequenceID);
+		if (EnableAd) {
+			AdsManager.ShowRavenNativeAd ();
+			AdsManager.ShowNativeAd (SequenceID);
+		}
 	}
 
 	private void InitializeScene () {

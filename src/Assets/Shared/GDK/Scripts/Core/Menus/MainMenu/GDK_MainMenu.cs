@@ -101,6 +101,7 @@ public class GDK_MainMenu : MonoBehaviour
        
         Highlight.transform.SetParent(BuybtnDefault.transform);
         Highlight.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, 0, 0);
+        ThemeCheck(GameManager.Instance.BackGroundValue);
         BuyBtnHandle();
 
         Coins.text = SaveData.Instance.Coins.ToString();
@@ -132,7 +133,7 @@ public class GDK_MainMenu : MonoBehaviour
     void Update()
     {
         // Execute if back button pressed on android.
-        if(Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape))
+        if(Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
         {
             // Open Exit Canvas.
             OpenExitScreen();

@@ -363,8 +363,8 @@ public class GDK_PlayerSelection : MonoBehaviour
         {
             // Disable the previous player button.
             SelectionUI.PreviousPlayer.interactable = false;
-            // Enable the next player button.
-            SelectionUI.NextPlayer.interactable = true;
+            // Enable the next player button, if there is a next player.
+            SelectionUI.NextPlayer.interactable = Players.Length > 1;
         }
         // Check if its the last player.
         else if(currentPlayer == Players.Length - 1)
