@@ -34,7 +34,7 @@ public class SaveData
     #region ConstructorFunctions
     public SaveData() {}
 
-    public SaveData(bool ads, int levels, int coins, bool allPlayersUnlock, bool allLevelsLock, bool buyAllInappsk, List<bool> players,
+    public SaveData(bool ads, int levels, int coins, bool allPlayersUnlock, bool allLevelsLock, bool buyAllInapps, List<bool> players,
         bool backGround1, bool backGround2, bool backGround3, int adsCounter, int adsConditionalCounter) 
     {
         RemoveAds = ads;       
@@ -42,7 +42,7 @@ public class SaveData
         Coins = coins;      
         AllPlayersUnlock = allPlayersUnlock;
         AllLevelsLock = allLevelsLock;
-        BuyAllInapps = buyAllInappsk;
+        BuyAllInapps = buyAllInapps;
         isPlayerUnlocked = players;
         BackGround1 = backGround1;
         BackGround2 = backGround2;

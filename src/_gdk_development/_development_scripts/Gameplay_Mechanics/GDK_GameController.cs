@@ -435,9 +435,9 @@ public class GDK_GameController : MonoBehaviour
         MainPlayer = Players[PlayerIndex - 1].PlayerObject;
         MainPlayer.SetActive(true);
     }
-    void DeactivatePlayer(int PlayerIndex, bool isActive)
+    void DeactivatePlayer(int PlayerIndex, bool disablePlayer)
     {
-        if (isActive)
+        if (disablePlayer)
         {
             MainPlayer.SetActive(false);
         }

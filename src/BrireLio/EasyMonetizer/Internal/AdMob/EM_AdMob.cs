@@ -16,7 +16,7 @@ namespace BrireLio.EasyMonetizer
 
         bool testMode;
 
-        int ConsentAvailable;
+        int NonPersonalizedAds;
 
         #region Initialization
 
@@ -30,11 +30,11 @@ namespace BrireLio.EasyMonetizer
             // The requests' "npa" extra: 1 asks for non-personalized ads when consent is refused.
             if (consent)
             {
-                ConsentAvailable = 0;
+                NonPersonalizedAds = 0;
             }
             else
             {
-                ConsentAvailable = 1;
+                NonPersonalizedAds = 1;
             }
 
             if (testMode)
@@ -161,7 +161,7 @@ namespace BrireLio.EasyMonetizer
             EasyMonetizer.ShowMessage("AdMob: Requesting Banner Ad.");
             bannerAd = new BannerView(AdIDs.BannerAdUnit, BannerSize, BannerPosition);
 
-            AdRequest request = new AdRequest.Builder().AddExtra("npa", ConsentAvailable.ToString()).Build();
+            AdRequest request = new AdRequest.Builder().AddExtra("npa", NonPersonalizedAds.ToString()).Build();
 
             // Load the banner with the request.
             bannerAd.LoadAd(request);
@@ -179,7 +179,7 @@ namespace BrireLio.EasyMonetizer
             }
             interstitialAd = new InterstitialAd(AdIDs.InterstitalAdUnit);
 
-            AdRequest request = new AdRequest.Builder().AddExtra("npa", ConsentAvailable.ToString()).Build();
+            AdRequest request = new AdRequest.Builder().AddExtra("npa", NonPersonalizedAds.ToString()).Build();
 
             // Load the interstitial with the request.
             interstitialAd.LoadAd(request);
@@ -192,7 +192,7 @@ namespace BrireLio.EasyMonetizer
             EasyMonetizer.ShowMessage("AdMob: Requesting Rewarded Video Ad.");
             rewardVideoAd = RewardBasedVideoAd.Instance;
 
-            AdRequest request = new AdRequest.Builder().AddExtra("npa", ConsentAvailable.ToString()).Build();
+            AdRequest request = new AdRequest.Builder().AddExtra("npa", NonPersonalizedAds.ToString()).Build();
 
             rewardVideoAd.LoadAd(request, AdIDs.RewardedVideoAdUnit);
 

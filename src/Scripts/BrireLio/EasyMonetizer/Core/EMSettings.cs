@@ -423,14 +423,14 @@ namespace BrireLio.EasyMonetizer
 
 		public static bool IsAmazonDevice()
         {
-            var platform = false;
+            var isAmazon = false;
 
             if(SystemInfo.deviceModel.Contains("Amazon") || SystemInfo.deviceModel.Contains("amazon"))
             {
-                platform = true;
+                isAmazon = true;
             }
 
-            return platform;
+            return isAmazon;
         }
 
         public static string GetUserSignature()

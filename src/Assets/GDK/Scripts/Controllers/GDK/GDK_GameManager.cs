@@ -83,9 +83,9 @@ public class GameManager
     /// <summary>
     /// Swtiches the player form the list.
     /// </summary>
-    public void SwitchPlayer(int index, bool active)
+    public void SwitchPlayer(int index, bool disableCurrentPlayer)
     {
-        GC.SwitchPlayer(index, active);
+        GC.SwitchPlayer(index, disableCurrentPlayer);
     }
 
     /// <summary>
