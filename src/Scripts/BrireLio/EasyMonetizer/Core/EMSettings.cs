@@ -586,226 +586,162 @@ namespace BrireLio.EasyMonetizer
 
         public static void OverridBannerNetworkSequence(bool alt, int index, int primary, int secondary)
         {
-            BannerAdSequence sBanner;
-            sBanner.Alt = alt;
-            sBanner.Index = index;
-            sBanner.PrimaryNetwork = (BannerAdSequence.AdvertType)primary;
-            sBanner.SecondaryNetwork = (BannerAdSequence.AdvertType)secondary;
-
-            sBanner = new BannerAdSequence(
-                sBanner.Alt,
-                sBanner.Index,
-                sBanner.PrimaryNetwork,
-                sBanner.SecondaryNetwork
-            );
-
-            Instance.BannerAdSequences.Add(sBanner);
+            Instance.BannerAdSequences.Add(new BannerAdSequence(
+                alt,
+                index,
+                (BannerAdSequence.AdvertType)primary,
+                (BannerAdSequence.AdvertType)secondary
+            ));
         }
 
         public static void OverrideInterstitialNetworkSequence(bool alt, int index, int primary, int secondary)
         {
-            InterstitialAdSequence sInterstitial;
-            sInterstitial.Alt = alt;
-            sInterstitial.Index = index;
-            sInterstitial.PrimaryNetwork = (InterstitialAdSequence.AdvertType)primary;
-            sInterstitial.SecondaryNetwork = (InterstitialAdSequence.AdvertType)secondary;
-
-            sInterstitial = new InterstitialAdSequence(
-                sInterstitial.Alt,
-                sInterstitial.Index,
-                sInterstitial.PrimaryNetwork,
-                sInterstitial.SecondaryNetwork
-            );
-
-            Instance.InterstitialAdSequences.Add(sInterstitial);
+            Instance.InterstitialAdSequences.Add(new InterstitialAdSequence(
+                alt,
+                index,
+                (InterstitialAdSequence.AdvertType)primary,
+                (InterstitialAdSequence.AdvertType)secondary
+            ));
         }
 
         public static void OverrideRewardedVideoNetworkSequence(bool alt, int index, int primary, int secondary)
         {
-            RewardedAdSequence sRewarded;
-            sRewarded.Alt = alt;
-            sRewarded.Index = index;
-            sRewarded.PrimaryNetwork = (RewardedAdSequence.AdvertType)primary;
-            sRewarded.SecondaryNetwork = (RewardedAdSequence.AdvertType)secondary;
-
-            sRewarded = new RewardedAdSequence(
-                sRewarded.Alt,
-                sRewarded.Index,
-                sRewarded.PrimaryNetwork,
-                sRewarded.SecondaryNetwork
-            );
-
-            Instance.RewardedAdSequences.Add(sRewarded);
+            Instance.RewardedAdSequences.Add(new RewardedAdSequence(
+                alt,
+                index,
+                (RewardedAdSequence.AdvertType)primary,
+                (RewardedAdSequence.AdvertType)secondary
+            ));
         }
 
         public static void OverrideNativeAdNetworkSequence(bool alt, int index, int primary, int secondary)
         {
-            NativeAdSequence sNative;
-            sNative.Alt = alt;
-            sNative.Index = index;
-            sNative.PrimaryNetwork = (NativeAdSequence.AdvertType)primary;
-            sNative.SecondaryNetwork = (NativeAdSequence.AdvertType)secondary;
-
-            sNative = new NativeAdSequence(
-                sNative.Alt,
-                sNative.Index,
-                sNative.PrimaryNetwork,
-                sNative.SecondaryNetwork
-            );
-
-            Instance.NativeAdSequences.Add(sNative);
+            Instance.NativeAdSequences.Add(new NativeAdSequence(
+                alt,
+                index,
+                (NativeAdSequence.AdvertType)primary,
+                (NativeAdSequence.AdvertType)secondary
+            ));
         }
 
         public static int GetBannerSequencesLength()
         {
-            int bannerSequenceCount = Instance.BannerAdSequences.Count;
-            return bannerSequenceCount;
+            return Instance.BannerAdSequences.Count;
         }
 
         public static int GetInterstitialSequencesLength()
         {
-            int interstitialSequenceCount = Instance.InterstitialAdSequences.Count;
-            return interstitialSequenceCount;
+            return Instance.InterstitialAdSequences.Count;
         }
 
         public static int GetRewardedVideoSequencesLength()
         {
-            int rewardedSequenceCount = Instance.RewardedAdSequences.Count;
-            return rewardedSequenceCount;
+            return Instance.RewardedAdSequences.Count;
         }
 
         public static int GetNativeAdSequencesLength()
         {
-            int nativeSequenceCount = Instance.NativeAdSequences.Count;
-            return nativeSequenceCount;
+            return Instance.NativeAdSequences.Count;
         }
 
         public static bool GetBannerSequenceInvertStatus(int index)
         {
-            bool invertStatus = Instance.BannerAdSequences[index].Alt;
-            return invertStatus;
+            return Instance.BannerAdSequences[index].Alt;
         }
 
         public static bool GetInterstitialSequenceInvertStatus(int index)
         {
-            bool invertStatus = Instance.InterstitialAdSequences[index].Alt;
-            return invertStatus;
+            return Instance.InterstitialAdSequences[index].Alt;
         }
 
         public static bool GetRewardedVideoSequenceInvertStatus(int index)
         {
-            bool invertStatus = Instance.RewardedAdSequences[index].Alt;
-            return invertStatus;
+            return Instance.RewardedAdSequences[index].Alt;
         }
 
         public static bool GetNativeAdSequenceInvertStatus(int index)
         {
-            bool invertStatus = Instance.NativeAdSequences[index].Alt;
-            return invertStatus;
+            return Instance.NativeAdSequences[index].Alt;
         }
 
         public static BannerAdSequence.AdvertType GetPrimaryBannerAdSequence(int index)
         {
-            var sPrimary = Instance.BannerAdSequences[index].PrimaryNetwork;
-            return sPrimary;
+            return Instance.BannerAdSequences[index].PrimaryNetwork;
         }
 
         public static BannerAdSequence.AdvertType GetSecondaryBannerAdSequence(int index)
         {
-            var sSecondary = Instance.BannerAdSequences[index].SecondaryNetwork;
-            return sSecondary;
+            return Instance.BannerAdSequences[index].SecondaryNetwork;
         }
 
         public static InterstitialAdSequence.AdvertType GetPrimaryInterstitialAdSequence(int index)
         {
-            var sPrimary = Instance.InterstitialAdSequences[index].PrimaryNetwork;
-            return sPrimary;
+            return Instance.InterstitialAdSequences[index].PrimaryNetwork;
         }
 
         public static InterstitialAdSequence.AdvertType GetSecondaryInterstitialAdSequence(int index)
         {
-            var sSecondary = Instance.InterstitialAdSequences[index].SecondaryNetwork;
-            return sSecondary;
+            return Instance.InterstitialAdSequences[index].SecondaryNetwork;
         }
 
         public static RewardedAdSequence.AdvertType GetPrimaryRewardedVideoAdSequence(int index)
         {
-            var sPrimary = Instance.RewardedAdSequences[index].PrimaryNetwork;
-            return sPrimary;
+            return Instance.RewardedAdSequences[index].PrimaryNetwork;
         }
 
         public static RewardedAdSequence.AdvertType GetSecondaryRewardedVideoAdSequence(int index)
         {
-            var sSecondary = Instance.RewardedAdSequences[index].SecondaryNetwork;
-            return sSecondary;
+            return Instance.RewardedAdSequences[index].SecondaryNetwork;
         }
 
         public static NativeAdSequence.AdvertType GetPrimaryNativeAdSequence(int index)
         {
-            var sPrimary = Instance.NativeAdSequences[index].PrimaryNetwork;
-            return sPrimary;
+            return Instance.NativeAdSequences[index].PrimaryNetwork;
         }
 
         public static NativeAdSequence.AdvertType GetSecondaryNativeAdequence(int index)
         {
-            var sSecondary = Instance.NativeAdSequences[index].SecondaryNetwork;
-            return sSecondary;
+            return Instance.NativeAdSequences[index].SecondaryNetwork;
         }
 
         public static string GetPrimaryBannerAdSequenceName(int index)
         {
-            BannerAdSequence sBanner = Instance.BannerAdSequences[index];
-            string sPrimary = sBanner.PrimaryNetwork.ToString();
-            return sPrimary;
+            return Instance.BannerAdSequences[index].PrimaryNetwork.ToString();
         }
 
         public static string GetSecondaryBannerAdSequenceName(int index)
         {
-            BannerAdSequence sBanner = Instance.BannerAdSequences[index];
-            string sSecondary = sBanner.SecondaryNetwork.ToString();
-            return sSecondary;
+            return Instance.BannerAdSequences[index].SecondaryNetwork.ToString();
         }
 
         public static string GetPrimaryInterstitialAdSequenceName(int index)
         {
-            InterstitialAdSequence sInterstitial = Instance.InterstitialAdSequences[index];
-            string sPrimary = sInterstitial.PrimaryNetwork.ToString();
-            return sPrimary;
+            return Instance.InterstitialAdSequences[index].PrimaryNetwork.ToString();
         }
 
         public static string GetSecondaryInterstitialAdSequenceName(int index)
         {
-            InterstitialAdSequence sInterstitial = Instance.InterstitialAdSequences[index];
-            string sSecondary = sInterstitial.SecondaryNetwork.ToString();
-            return sSecondary;
+            return Instance.InterstitialAdSequences[index].SecondaryNetwork.ToString();
         }
 
         public static string GetPrimaryRewardedVideoAdSequenceName(int index)
         {
-            RewardedAdSequence sRewarded = Instance.RewardedAdSequences[index];
-            string sPrimary = sRewarded.PrimaryNetwork.ToString();
-            return sPrimary;
+            return Instance.RewardedAdSequences[index].PrimaryNetwork.ToString();
         }
 
         public static string GetSecondaryRewardedVideoAdSequenceName(int index)
         {
-            RewardedAdSequence sRewarded = Instance.RewardedAdSequences[index];
-            string sSecondary = sRewarded.SecondaryNetwork.ToString();
-            return sSecondary;
+            return Instance.RewardedAdSequences[index].SecondaryNetwork.ToString();
         }
 
         public static string GetPrimaryNativeAdSequenceName(int index)
         {
-            NativeAdSequence sNative = Instance.NativeAdSequences[index];
-            string sPrimary = sNative.PrimaryNetwork.ToString();
-            return sPrimary;
+            return Instance.NativeAdSequences[index].PrimaryNetwork.ToString();
         }
 
         public static string GetSecondaryNativeAdequenceName(int index)
         {
-            NativeAdSequence sNative = Instance.NativeAdSequences[index];
-            string sSecondary = sNative.SecondaryNetwork.ToString();
-            return sSecondary;
+            return Instance.NativeAdSequences[index].SecondaryNetwork.ToString();
         }
 
 		//--------------------------------------------
@@ -818,7 +754,7 @@ namespace BrireLio.EasyMonetizer
 
 		private void SetupAdNetworkIDs()
 		{	
-			AdMobIDs GooglePlay = new AdMobIDs(
+			AdMobGooglePlay = new AdMobIDs(
 				Instance.GooglePlayStoreIds.admobAppId,
 				Instance.GooglePlayStoreIds.admobBanner,
 				Instance.GooglePlayStoreIds.admobInterstitial,
@@ -826,9 +762,7 @@ namespace BrireLio.EasyMonetizer
 				Instance.GooglePlayStoreIds.admobNativeExpress
 			);
 
-			AdMobGooglePlay = GooglePlay;
-
-			AdMobIDs AmazonStore = new AdMobIDs(
+			AdMobAmazonStore = new AdMobIDs(
 				Instance.AmazonStoreIds.admobAppId,
 				Instance.AmazonStoreIds.admobBanner,
 				Instance.AmazonStoreIds.admobInterstitial,
@@ -836,9 +770,7 @@ namespace BrireLio.EasyMonetizer
 				Instance.AmazonStoreIds.admobNativeExpress
 			);
 
-			AdMobAmazonStore = AmazonStore;
-
-			AdMobIDs AppleStore = new AdMobIDs(
+			AdMobAppleStore = new AdMobIDs(
 				Instance.AppleStoreIds.admobAppId,
 				Instance.AppleStoreIds.admobBanner,
 				Instance.AppleStoreIds.admobInterstitial,
@@ -846,150 +778,107 @@ namespace BrireLio.EasyMonetizer
 				Instance.AppleStoreIds.admobNativeExpress
 			);
 
-			AdMobAppleStore = AppleStore;
-			AdColonyIDs GPlayIDs = new AdColonyIDs(
+			AdColonyGooglePlay = new AdColonyIDs(
 			Instance.GooglePlayStoreIds.adColonyAppId,
 			Instance.GooglePlayStoreIds.adColonyInterstitalZoneIDZoneId
 			);
 
-			AdColonyGooglePlay = GPlayIDs;
-
-			AdColonyIDs AmzStoreIDs = new AdColonyIDs(
+			AdColonyAmazonStore = new AdColonyIDs(
 				Instance.AmazonStoreIds.adColonyAppId,
 				Instance.AmazonStoreIds.adColonyInterstitalZoneIDZoneId
 			);
 
-			AdColonyAmazonStore = AmzStoreIDs;
-
-			AdColonyIDs AppleIDs = new AdColonyIDs(
+			AdColonyAppleStore = new AdColonyIDs(
 				Instance.AppleStoreIds.adColonyAppId,
 				Instance.AppleStoreIds.adColonyInterstitalZoneIDZoneId
 			);
 
-			AdColonyAppleStore = AppleIDs;
-
-			AppLovinIDs GPlayIDs1 = new AppLovinIDs(
+			AppLovinGooglePlay = new AppLovinIDs(
 				Instance.GooglePlayStoreIds.applovinSDKKey
 			);
 
-			AppLovinGooglePlay = GPlayIDs1;
-
-			AppLovinIDs AmzStoreIDs1 = new AppLovinIDs(
+			AppLovinAmazonStore = new AppLovinIDs(
 				Instance.AmazonStoreIds.applovinSDKKey
 			);
 
-			AppLovinAmazonStore = AmzStoreIDs1;
-
-			AppLovinIDs AppleIDs1 = new AppLovinIDs(
+			AppLovinAppleStore = new AppLovinIDs(
 				Instance.AppleStoreIds.applovinSDKKey
 			);
 
-			AppLovinAppleStore = AppleIDs1;
-
-			FacebookIDs GPlayIDs2 = new FacebookIDs(
+			FacebookAdsGooglePlay = new FacebookIDs(
 			Instance.GooglePlayStoreIds.facebookBanner,
 			Instance.GooglePlayStoreIds.facebookInterstitial,
 			Instance.GooglePlayStoreIds.facebookRewardedVideo,
 			Instance.GooglePlayStoreIds.facebookNativeAd
 			);
 
-			FacebookAdsGooglePlay = GPlayIDs2;
-
-			FacebookIDs AmzStoreIDs2 = new FacebookIDs(
+			FacebookAdsAmazonStore = new FacebookIDs(
 				Instance.AmazonStoreIds.facebookBanner,
 				Instance.AmazonStoreIds.facebookInterstitial,
 				Instance.AmazonStoreIds.facebookRewardedVideo,
 				Instance.AmazonStoreIds.facebookNativeAd
 			);
 
-			FacebookAdsAmazonStore = AmzStoreIDs2;
-
-			FacebookIDs AppleIDs2 = new FacebookIDs(
+			FacebookAdsAppleStore = new FacebookIDs(
 				Instance.AppleStoreIds.facebookBanner,
 				Instance.AppleStoreIds.facebookInterstitial,
 				Instance.AppleStoreIds.facebookRewardedVideo,
 				Instance.AppleStoreIds.facebookNativeAd
 			);
 
-			FacebookAdsAppleStore = AppleIDs2;
-
-			HeyzapIDs GPlayIDs3 = new HeyzapIDs(
+			HeyzapGooglePlay = new HeyzapIDs(
 			Instance.GooglePlayStoreIds.heyzappublisherID
 			);
 
-			HeyzapGooglePlay = GPlayIDs3;
-
-			HeyzapIDs AmzStoreIDs3 = new HeyzapIDs(
+			HeyzapAmazonStore = new HeyzapIDs(
 				Instance.AmazonStoreIds.heyzappublisherID
 			);
 
-			HeyzapAmazonStore = AmzStoreIDs3;
-
-			HeyzapIDs AppleIDs3 = new HeyzapIDs(
+			HeyzapAppleStore = new HeyzapIDs(
 				Instance.AppleStoreIds.heyzappublisherID
 			);
 
-			HeyzapAppleStore = AppleIDs3;
-
-			LeadboltIDs GPlayIDs4 = new LeadboltIDs(
+			LeadboltGooglePlay = new LeadboltIDs(
 			Instance.GooglePlayStoreIds.leadboltAPIKey
 			);
 
-			LeadboltGooglePlay = GPlayIDs4;
-
-			LeadboltIDs AmzStoreIDs4 = new LeadboltIDs(
+			LeadboltAmazonStore = new LeadboltIDs(
 				Instance.AmazonStoreIds.leadboltAPIKey
 			);
 
-			LeadboltAmazonStore = AmzStoreIDs4;
-
-			LeadboltIDs AppleIDs4 = new LeadboltIDs(
+			LeadboltAppleStore = new LeadboltIDs(
 				Instance.AppleStoreIds.leadboltAPIKey
 			);
 
-			LeadboltAppleStore = AppleIDs4;
-
-			UnityAdsIDs GPlayIDs5 = new UnityAdsIDs(
+			UnityAdsGooglePlay = new UnityAdsIDs(
 			Instance.GooglePlayStoreIds.unityAdsAppId
 			);
 
-			UnityAdsGooglePlay = GPlayIDs5;
-
-			UnityAdsIDs AmzStoreIDs5 = new UnityAdsIDs(
+			UnityAdsAmazonStore = new UnityAdsIDs(
 				Instance.AmazonStoreIds.unityAdsAppId
 			);
 
-			UnityAdsAmazonStore = AmzStoreIDs5;
-
-			UnityAdsIDs AppleIDs5 = new UnityAdsIDs(
+			UnityAdsAppleStore = new UnityAdsIDs(
 				Instance.AppleStoreIds.unityAdsAppId
 			);
 
-			UnityAdsAppleStore = AppleIDs5;
-
-			VungleIDs GPlayIDs6 = new VungleIDs(
+			VungleGooglePlay = new VungleIDs(
 			Instance.GooglePlayStoreIds.vungleAppId,
 			Instance.GooglePlayStoreIds.vungleInterstitialPlacementID,
 			Instance.GooglePlayStoreIds.vungleRewardedVideoPlacementID
 			);
 
-			VungleGooglePlay = GPlayIDs6;
-
-			VungleIDs AmzStoreIDs6 = new VungleIDs(
+			VungleAmazonStore = new VungleIDs(
 				Instance.AmazonStoreIds.vungleAppId,
 				Instance.AmazonStoreIds.vungleInterstitialPlacementID,
 				Instance.AmazonStoreIds.vungleRewardedVideoPlacementID
 			);
 
-			VungleAmazonStore = AmzStoreIDs6;
-
-			VungleIDs AppleIDs6 = new VungleIDs(
+			VungleAppleStore = new VungleIDs(
 				Instance.AppleStoreIds.vungleAppId,
 				Instance.AppleStoreIds.vungleInterstitialPlacementID,
 				Instance.AppleStoreIds.vungleRewardedVideoPlacementID
 			);
-
-			VungleAppleStore = AppleIDs6;
 		}
 
 		private void ResetAdNetworkIDs()
