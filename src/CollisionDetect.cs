@@ -35,7 +35,7 @@ public class CollisionDetect : MonoBehaviour
     {
         if(col.gameObject.tag.Equals("soldier") && gameObject.tag.Equals("Plane"))
         {
-            float PlayerRot = (float)col.gameObject.transform.parent.root.transform.localRotation.x* -120f;
+            float PlayerRot = col.gameObject.transform.parent.root.transform.localRotation.x* -120f;
 
             if (PlayerRot > -25f && PlayerRot < 25f)
             {
@@ -60,7 +60,7 @@ public class CollisionDetect : MonoBehaviour
         {
             float PlayerRot;
             Vector3 Dir = col.gameObject.transform.rotation.eulerAngles;
-            PlayerRot = (float)col.gameObject.transform.localRotation.x * -120f;
+            PlayerRot = col.gameObject.transform.localRotation.x * -120f;
             if ((Dir.x <= 80f && Dir.x >= 0f) || (Dir.x >= 270 && Dir.x <= 360f))
             {
                 if (PlayerRot > -90f && PlayerRot < 80f)

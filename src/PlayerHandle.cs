@@ -84,12 +84,12 @@ public class PlayerHandle : MonoBehaviour
     }
     public void PlaneCollideCall()
     {
-        GameObject Ragobj = OneTimeCheck ? Instantiate(Ragdoll, gameObject.gameObject.transform.GetChild(0).transform) : null;
+        GameObject Ragobj = OneTimeCheck ? Instantiate(Ragdoll, gameObject.transform.GetChild(0).transform) : null;
         if (Ragobj && OneTimeCheck)
         {
             OneTimeCheck = false;
             Ragobj.transform.parent = null;
-            Ragobj.transform.position = gameObject.gameObject.transform.position;
+            Ragobj.transform.position = gameObject.transform.position;
             gameObject.SetActive(false);
             CamerAudio.PlayOneShot(FailJump);
             GameManager.Instance.GameLoose(0);

@@ -50,9 +50,7 @@ public class GameTutorial : MonoBehaviour
         {
             for (int i = 0; i < Instructions.Count; i++)
             {
-                Tutorial _tutorial = Instructions[i];
-                _tutorial.QueueID = i + 1;
-                Instructions[i] = _tutorial;
+                Instructions[i].QueueID = i + 1;
             }
         }
     }

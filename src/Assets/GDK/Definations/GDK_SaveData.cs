@@ -53,9 +53,8 @@ public class SaveData
     #endregion
     #region CustomFunctions
     public SaveData SaveObjectCreator() {
-        SaveData _tempSaveFile = new SaveData(Instance.RemoveAds, Instance.Level, Instance.Coins,Instance.AllPlayersUnlock, Instance.AllLevelsLock, Instance.BuyAllInapps, Instance.isPlayerUnlocked,
+        return new SaveData(Instance.RemoveAds, Instance.Level, Instance.Coins,Instance.AllPlayersUnlock, Instance.AllLevelsLock, Instance.BuyAllInapps, Instance.isPlayerUnlocked,
             Instance.BackGround1,Instance.BackGround2, Instance.BackGround3, Instance.RavenAdsCounter, Instance.RavenAdsConditionalCounter);
-        return _tempSaveFile;
     }
     #endregion
 }

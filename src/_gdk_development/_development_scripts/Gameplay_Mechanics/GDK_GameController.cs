@@ -748,7 +748,7 @@ public class GDK_GameController : MonoBehaviour
     int CalculateRewardAmount(int index)
     {
         reward = 0;
-        TimePerct = (float)((LevelTime) / (float)(Levels[currentLevel - 1].Minutes * 60 + Levels[currentLevel - 1].Seconds)) * 100;
+        TimePerct = LevelTime / (float)(Levels[currentLevel - 1].Minutes * 60 + Levels[currentLevel - 1].Seconds) * 100;
         for (int i = 0; i < Levels[currentLevel - 1].LevelRewards[index].RewardConditions.Length; i++)
         {
             if (((int)TimePerct >= Levels[currentLevel - 1].LevelRewards[index].RewardConditions[i].MinMaxTime.x) && ((int)TimePerct <= Levels[currentLevel - 1].LevelRewards[index].RewardConditions[i].MinMaxTime.y))

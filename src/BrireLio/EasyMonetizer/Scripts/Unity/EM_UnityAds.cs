@@ -72,8 +72,7 @@ namespace BrireLio.EasyMonetizer
 
         public bool ShowInterstitialAd()
         {
-            ShowAdPlacementContent ad = null;
-            ad = Monetization.GetPlacementContent("video") as ShowAdPlacementContent;
+            ShowAdPlacementContent ad = Monetization.GetPlacementContent("video") as ShowAdPlacementContent;
 
             if (ad != null)
             {
@@ -87,8 +86,7 @@ namespace BrireLio.EasyMonetizer
 
         public bool ShowRewardedVideoAd()
         {
-            ShowAdPlacementContent ad = null;
-            ad = Monetization.GetPlacementContent("rewardedVideo") as ShowAdPlacementContent;
+            ShowAdPlacementContent ad = Monetization.GetPlacementContent("rewardedVideo") as ShowAdPlacementContent;
 
             if (ad != null)
             {

@@ -42,7 +42,7 @@ public class AdsManager
         {
             if (SaveData.Instance.RemoveAds == false)
             {
-                string debug = ("Show Advertisement Called ----------> Sequence ID : " + sequenceID + " | Scene : " + SceneName); Debug.Log(debug);
+                Debug.Log("Show Advertisement Called ----------> Sequence ID : " + sequenceID + " | Scene : " + SceneName);
                 EasyMonetizer.Instance.ShowInterstitialAd(sequenceID);
             }
         }
@@ -68,12 +68,12 @@ public class AdsManager
                 else if (EasyMonetizer.Instance.ShowHeyzapInterstitialAd())
                 {
                     HideBanner();
-                    string debug = ("Show House Advertisement (Heyzap) Called ----------> Scene : " + SceneName); Debug.Log(debug);
+                    Debug.Log("Show House Advertisement (Heyzap) Called ----------> Scene : " + SceneName);
                 }
                 else if (EasyMonetizer.Instance.ShowRavenInterstitialAd())
                 {
                     HideBanner();
-                    string debug = ("Show House Advertisement (Raven) Called ----------> Scene : " + SceneName); Debug.Log(debug);
+                    Debug.Log("Show House Advertisement (Raven) Called ----------> Scene : " + SceneName);
                 }
                 else
                 {
@@ -96,12 +96,12 @@ public class AdsManager
                         if (EasyMonetizer.Instance.ShowHeyzapInterstitialAd())
                         {
                             HideBanner();
-                            string debug = ("Show House Advertisement (Heyzap) Called ----------> Scene : " + SceneName); Debug.Log(debug);
+                            Debug.Log("Show House Advertisement (Heyzap) Called ----------> Scene : " + SceneName);
                         }
                         else if (EasyMonetizer.Instance.ShowRavenInterstitialAd())
                         {
                             HideBanner();
-                            string debug = ("Show House Advertisement (Raven) Called ----------> Scene : " + SceneName); Debug.Log(debug);
+                            Debug.Log("Show House Advertisement (Raven) Called ----------> Scene : " + SceneName);
                         }
                     }
                     if (SaveData.Instance.RavenAdsConditionalCounter++ > 5) { SaveData.Instance.RavenAdsConditionalCounter = 1; GDK_SaveLoad.SaveProgress(); }
@@ -128,12 +128,12 @@ public class AdsManager
                     if (EasyMonetizer.Instance.ShowHeyzapInterstitialAd())
                     {
                         HideBanner();
-                        string debug = ("Show House Advertisement Called ----------> Scene : " + SceneName); Debug.Log(debug);
+                        Debug.Log("Show House Advertisement Called ----------> Scene : " + SceneName);
                     }
                     else if (EasyMonetizer.Instance.ShowRavenInterstitialAd())
                     {
                         HideBanner();
-                        string debug = ("Show House Advertisement (Raven) Called ----------> Scene : " + SceneName); Debug.Log(debug);
+                        Debug.Log("Show House Advertisement (Raven) Called ----------> Scene : " + SceneName);
                     }
                     else { ShowAdvertisement(sequenceID, SceneName); }
                 }
