@@ -237,15 +237,15 @@ public class GDK_MainMenu : MonoBehaviour
     /// </summary>
     public void ShareGame()
     {
-        string gName = string.Empty;
+        string storeName = string.Empty;
         if (GDKSettings.IsAmazonDevice())
         {
-            gName = "Amazon AppStore";
+            storeName = "Amazon AppStore";
         }
         else
-            gName = "Google Play Store";
+            storeName = "Google Play Store";
         var shareSheet = new ShareSheet();
-        shareSheet.Text = Application.productName + " - " + gName + "\n" + ShareMessage;
+        shareSheet.Text = Application.productName + " - " + storeName + "\n" + ShareMessage;
         shareSheet.URL = GDKSettings.GetRateUsURL();
         NPBinding.UI.SetPopoverPointAtLastTouchPosition();
         NPBinding.Sharing.ShowView( shareSheet, FinishedSharing );
