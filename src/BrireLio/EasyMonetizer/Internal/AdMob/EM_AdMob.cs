@@ -235,9 +235,7 @@ namespace BrireLio.EasyMonetizer
         //Request a new Interstital ad whenever the previous one is closed.
         public void HandleInterstitialClosed(object sender, System.EventArgs args)
         {
-            interstitialAd.Destroy();
             EasyMonetizer.ShowMessage("AdMob: Interstitial Ad Closed.");
-            interstitialAd.OnAdClosed -= HandleInterstitialClosed;
             RequestInterstitialAd();
         }
 
@@ -245,7 +243,6 @@ namespace BrireLio.EasyMonetizer
         {
             EasyMonetizer.ShowMessage("AdMob: Rewarded Ad Shown.");
             this.gameObject.GetComponent<EasyMonetizer>().RewardedVideoCompleteCallBack("AdMob");
-            rewardVideoAd.OnAdRewarded -= HandleRewardBasedVideoRewarded;
             RequestRewardedVideoAd();
         }
 

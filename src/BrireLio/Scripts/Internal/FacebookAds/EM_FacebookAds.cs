@@ -81,7 +81,6 @@ namespace BrireLio.EasyMonetizer
             {
                 EasyMonetizer.ShowMessage("Facebook Banner Destroyed.");
                 isBannerLoaded = false;
-                bannerAd.Dispose();
                 RequestBannerAd();
             }
         }
@@ -229,7 +228,6 @@ namespace BrireLio.EasyMonetizer
                 EasyMonetizer.ShowMessage("Facebook Interstitial ad did close.");
                 if (interstitialAd != null)
                 {
-                    interstitialAd.Dispose();
                     RequestInterstitialAd();
                 }
             });
@@ -257,7 +255,6 @@ namespace BrireLio.EasyMonetizer
                 EasyMonetizer.ShowMessage("Facebook Rewarded Video Closed.");
                 if (rewardedVideoAd != null)
                 {
-                    rewardedVideoAd.Dispose();
                     RequestRewardedVideoAd();
                 }
             });
